@@ -63,6 +63,8 @@ namespace game09
         protected override void Draw(GameTime gameTime)
         {
             base.Draw(gameTime);
+            if (RunStart >= 0)
+                return;
             Width = GraphicsDevice.PresentationParameters.BackBufferWidth;
             Height = GraphicsDevice.PresentationParameters.BackBufferHeight;
             Frame = new Color[Width * Height];
