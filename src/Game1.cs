@@ -18,7 +18,7 @@ namespace game09
 
         SpriteBatch sp;
 
-        Texture2D om;
+        Texture2D picture;
 
         int gtime;
 
@@ -55,7 +55,7 @@ namespace game09
 
             // The asset name is looked up under the "Content" root directory set in the
             // constructor.
-            om= this.Content.Load<Texture2D>("11");
+            picture= this.Content.Load<Texture2D>("11");
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace game09
             sp.Begin();
             // The position is the texture's top-left corner. A white tint draws the texture with
             // its own colors unchanged.
-            sp.Draw(om, new Vector2(gtime, gtime),Color.White);
+            sp.Draw(picture, new Vector2(gtime, gtime),Color.White);
             sp.End();
             base.Draw(gameTime);
         }
