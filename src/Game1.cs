@@ -20,7 +20,7 @@ namespace game09
 
         Texture2D picture;
 
-        int gtime;
+        int updateCount;
 
         public Game1()
         {
@@ -40,7 +40,7 @@ namespace game09
         /// </summary>
         protected override void Initialize()
         {
-            gtime = 0;
+            updateCount = 0;
             base.Initialize();
         }
 
@@ -81,7 +81,7 @@ namespace game09
             // This counts Update calls, not Draw calls, so the picture moves one pixel per update
             // tick. After 60 updates it sits at (60,60), and after about 500 it has left the
             // 500-pixel window.
-            gtime++;
+            updateCount++;
             base.Update(gameTime);
         }
 
@@ -99,7 +99,7 @@ namespace game09
             sp.Begin();
             // The position is the texture's top-left corner. A white tint draws the texture with
             // its own colors unchanged.
-            sp.Draw(picture, new Vector2(gtime, gtime),Color.White);
+            sp.Draw(picture, new Vector2(updateCount, updateCount),Color.White);
             sp.End();
             base.Draw(gameTime);
         }
